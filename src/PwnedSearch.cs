@@ -18,8 +18,9 @@ namespace PwnedPasswordsSearch
         public static bool IsPwnedPassword(string plaintext)
         {
             try {
-                var sha1 = new SHA1CryptoServiceProvider();
-                var hashBytes = sha1.ComputeHash(Encoding.UTF8.GetBytes(plaintext));
+                byte[] hashBytes;
+                using (var sha1 = new SHA1CryptoServiceProvider())
+                    hashBytes = sha1.ComputeHash(Encoding.UTF8.GetBytes(plaintext));
 
                 StringBuilder sb = new StringBuilder();
                 for (int i = 0; i < hashBytes.Length; i++)

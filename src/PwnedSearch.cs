@@ -34,9 +34,9 @@ namespace PwnedPasswordsSearch
                 // Only the first 5 hex characters of the 40-character hash leave the process; the
                 // service returns every suffix sharing that prefix.
                 var httpRequest = WebRequest.Create("https://api.pwnedpasswords.com/range/" + hashString.Substring(0, 5));
-                using (var httpResponse = httpRequest.GetResponse().GetResponseStream())
+                using (var responseStream = httpRequest.GetResponse().GetResponseStream())
                 {
-                    using (var reader = new StreamReader(httpResponse))
+                    using (var reader = new StreamReader(responseStream))
                     {
                         string searchFor = hashString.Substring(5);
                         string currentLine = null;

@@ -51,7 +51,7 @@ namespace PwnedPasswordsSearch
                         while (currentLine != null);
                         return false;
                     }
-                };
+                }
             } catch (Exception)
             {
                 // Any failure, including a null password, a network error or an unreadable
